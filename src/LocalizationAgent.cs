@@ -33,7 +33,7 @@ namespace caltevia.empower.Common.Localization
           "es" ,
           "zh-Hans" ,
           "zh-CHS" ,
-          "jp" ,
+          "ja" ,
           "pt" ,
           "ru" ,
           "it"
@@ -95,9 +95,10 @@ namespace caltevia.empower.Common.Localization
     {
       CulturInfo = Thread.CurrentThread.CurrentUICulture;
 
-      // Only the two-letter language code is compared, so a region such as "de-AT" is accepted as
-      // "de". Entries longer than two letters, like "zh-Hans", never match this test.
-      if (!AllowedUILanguages.Contains(CulturInfo.TwoLetterISOLanguageName))
+      // The two-letter language code is compared, so a region such as "de-AT" is accepted as "de";
+      // so is the parent's name, so "zh-CN" is accepted through "zh-Hans".
+      if (!AllowedUILanguages.Contains(CulturInfo.TwoLetterISOLanguageName) &&
+        !AllowedUILanguages.Contains(CulturInfo.Parent.Name))
       {
         CulturInfo = new CultureInfo("en");
       }

@@ -24,6 +24,9 @@ namespace caltevia.empower.Common.Localization.Tests
     [InlineData("sv-SE", null, "en")]
     [InlineData("de-AT", "fr", "fr")]
     [InlineData("sv-SE", "", "en")]
+    [InlineData("ja-JP", null, "ja-JP")]
+    [InlineData("zh-CN", null, "zh-CN")]
+    [InlineData("zh-TW", null, "en")]
     public void InitializeChoosesLanguage(string system, string configured, string expected)
     {
       var agent = Agent(system);
